@@ -8,14 +8,11 @@ using DataStorage.SharedObjects_S;
 using CalraLio.Clients.Core.Interfaces.Security;
 using Pegasus.Client.Core.CommonUI.Dialogs;
 using Pegasus.Client.Core.CommonUI.Header;
-using Pegasus.Client.Core.Domain.Constants;
 using Pegasus.Client.Core.Infrastructure;
 using Pegasus.Client.Core.Infrastructure.Services;
-using Pegasus.Client.Core.Infrastructure.ViewModels;
 using Pegasus.Client.Core.Messaging;
 using Pegasus.Client.Core.ViewObjects;
 using Pegasus.Common.Constants;
-using Pegasus.Common.Contracts.BaseDefinitions;
 using Pegasus.Common.Contracts.DataEngine;
 using Pegasus.Common.Utilities;
 using Prism.Commands;
@@ -526,7 +523,7 @@ namespace Pegasus.Client.Modules.Kinetics
             // again.
             var auditDetails = new List<string> { auditEvent1, string.Empty, auditEvent1 };
 
-            GlobalSettings.SecurityService.AddAuditEvent(AuditEventId.ModifyKineticsMethod, AuditEventCategory.Success, AuditEventSeverity.Normal, auditDetails, auditEvent2, Guid.Empty, "");
+            GlobalSettings.SecurityService.AddAuditEvent(AuditEventId.ModifyKineticsMethod, AuditEventCategory.Success, AuditEventSeverity.NORMAL, auditDetails, auditEvent2, Guid.Empty, "");
         }
 
         /// Reset viewmodel properties to default values

@@ -10,7 +10,6 @@ using Pegasus.Client.Core.ViewObjects;
 using Pegasus.Client.Modules.AppBase;
 using Pegasus.Common.Contracts.DataEngine;
 using Pegasus.Common.Contracts.Instrument.TransferObjects;
-using Pegasus.Common.Utilities.Statistics;
 using Prism.Events;
 using Prism.Regions;
 using Prism.Services.Dialogs;

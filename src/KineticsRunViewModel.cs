@@ -11,7 +11,6 @@ using Pegasus.Client.Core.ViewObjects;
 using Pegasus.Client.Modules.AppBase;
 using Pegasus.Common.Contracts.DataEngine;
 using Pegasus.Common.Contracts.Instrument.TransferObjects;
-using Pegasus.Common.Contracts.MeasureEngine;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;

@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
-using NanoDropOne.Clients.Core.Interfaces.Security;
+using CalraLio.Clients.Core.Interfaces.Security;
 using Pegasus.Client.Core.CommonUI.Header;
 using Pegasus.Client.Core.Messaging;
 using SecurityInterfaces;
