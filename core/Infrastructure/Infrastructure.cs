@@ -34,7 +34,7 @@ namespace Pegasus.Client.Core.Infrastructure
             }
             else
             {
-                UiDispatcher.Invoke(action);
+                UiDispatcher.Invoke((Delegate)action);
             }
         }
 
