@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using DataStorage.SharedObjects;
 using DataStorage.SharedObjects_S;
 using SecurityInterfaces;
@@ -106,6 +107,7 @@ namespace Pegasus.Common.Contracts.DataEngine
         public List<string> Tags { get; set; } = new List<string>();
 
         /// <summary>The result grid's extra columns: one a monitored wavelength.</summary>
+        [XmlIgnore]
         public IEnumerable<string> DynamicColumnNames =>
             Method.WavelengthsToMonitor.Select(w => w.ToString(CultureInfo.CurrentCulture) + " nm");
     }

@@ -3,8 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
 using System.Windows.Data;
 using System.Collections.ObjectModel;
 using Prism.Commands;
@@ -35,6 +37,8 @@ namespace Pegasus.Client.Modules.Kinetics
     {
         private readonly IRegionManager _regionManager;
         private readonly IEventAggregator _eventAggregator;
+        private readonly IFileDialogService _fileDialogService;
+        private readonly ISignatureEngineClient _signatureEngineClient;
 
         private KineticsMethodData _selectedMethod;
         private ObservableCollection<KineticsMethodData> _loadedKineticsMethods;
@@ -243,6 +247,8 @@ namespace Pegasus.Client.Modules.Kinetics
         {
             _regionManager = regionManager;
             _eventAggregator = eventAggregator;
+            _fileDialogService = fileDialogService;
+            _signatureEngineClient = signatureEngineClient;
             DataEngineClient = dataEngineClient;
             HeaderViewModel = new HeaderViewModel(regionManager, securityService, eventAggregator, fileDialogService, dispatcherService, instrumentConfigClient);
 
@@ -274,6 +280,8 @@ namespace Pegasus.Client.Modules.Kinetics
 
         private void VerifyMethod()
         {
+            bool verified = _signatureEngineClient.Verify(SelectedMethod);
+            MessageBoxWPF.Show(verified ? Strings.MethodVerified : Strings.MethodNotVerified, Strings.AppKinetics, MessageBoxButton.OK, !verified);
         }
 
         /// <summary>
@@ -286,6 +294,7 @@ namespace Pegasus.Client.Modules.Kinetics
 
         private void SignMethod()
         {
+            _signatureEngineClient.Sign(SelectedMethod, Environment.UserName);
         }
 
         private void RunMethod()
@@ -299,10 +308,23 @@ namespace Pegasus.Client.Modules.Kinetics
        
         private void ExportMethod()
         {
+            string fileName = _fileDialogService.ShowSaveFileDialog(Strings.MethodFileFilter);
+            if (fileName == null) return;
+            using (var stream = File.Create(fileName))
+            {
+                new XmlSerializer(typeof(KineticsMethodData)).Serialize(stream, SelectedMethod);
+            }
         }
 
         private void ImportMethod()
         {
+            string fileName = _fileDialogService.ShowOpenFileDialog(Strings.MethodFileFilter);
+            if (fileName == null) return;
+            using (var stream = File.OpenRead(fileName))
+            {
+                DataEngineClient.AddOrUpdateKineticsMethod((KineticsMethodData)new XmlSerializer(typeof(KineticsMethodData)).Deserialize(stream));
+            }
+            RefreshMethods();
         }
 
         private void DeleteMethod()

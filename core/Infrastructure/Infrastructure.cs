@@ -78,6 +78,10 @@ namespace Pegasus.Client.Core.Messaging
 
     public interface ISignatureEngineClient
     {
+        void Sign(KineticsMethodData methodData, string user);
+
+        /// <summary>Whether the method is signed and unchanged since it was signed.</summary>
+        bool Verify(KineticsMethodData methodData);
     }
 
     public interface IInstrumentConfigClient
@@ -87,8 +91,12 @@ namespace Pegasus.Client.Core.Messaging
 
 namespace Pegasus.Client.Core.Infrastructure.Services
 {
+    /// <summary>Asks for a file; null when the user cancels.</summary>
     public interface IFileDialogService
     {
+        string ShowOpenFileDialog(string filter);
+
+        string ShowSaveFileDialog(string filter);
     }
 
     public interface IDispatcherService
