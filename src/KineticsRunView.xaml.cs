@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Pegasus.Client.Core.ViewObjects;
 
 namespace Pegasus.Client.Modules.Kinetics
 {
@@ -16,6 +18,10 @@ namespace Pegasus.Client.Modules.Kinetics
 
         private void PcDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (DataContext is KineticsRunViewModel viewModel)
+            {
+                viewModel.SelectedSpectralDataList = PcDataGrid.SelectedItems.Cast<KineticsSpectralData>().ToList();
+            }
             if (PcDataGrid.SelectedItem != null)
             {
                 // With several rows selected this scrolls to the last one added to the selection,
