@@ -17,4 +17,12 @@ namespace Pegasus.Client.Core.Infrastructure.Services
             return dialog.ShowDialog() == true ? dialog.FileName : null;
         }
     }
+
+    public class DispatcherService : IDispatcherService
+    {
+    }
+
+    public class InformationDialogService : IInformationDialogService
+    {
+    }
 }

@@ -1,4 +1,6 @@
 // Stand-in for Prism's MVVM helpers: property change notification and the view model locator.
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -25,23 +27,26 @@ namespace Prism.Mvvm
     }
 
     /// <summary>
-    /// A view that sets AutoWireViewModel gets, as its DataContext, the view model of the same
-    /// name with "Model" appended, created by the container.
+    /// A view that sets AutoWireViewModel gets, as its DataContext, the view model registered
+    /// with its type's name, created by the container.
     /// </summary>
     public static class ViewModelLocator
     {
+        private static readonly Dictionary<string, Type> ViewModelTypes = new Dictionary<string, Type>();
+
         public static readonly DependencyProperty AutoWireViewModelProperty = DependencyProperty.RegisterAttached(
             "AutoWireViewModel", typeof(bool), typeof(ViewModelLocator), new PropertyMetadata(false, (d, e) =>
             {
                 if ((bool)e.NewValue && d is FrameworkElement view)
                 {
-                    var viewType = view.GetType();
-                    view.DataContext = ServiceLocator.Current.GetInstance(viewType.Assembly.GetType(viewType.FullName + "Model", true));
+                    view.DataContext = ServiceLocator.Current.GetInstance(ViewModelTypes[view.GetType().Name]);
                 }
             }));
 
         public static bool GetAutoWireViewModel(DependencyObject element) => (bool)element.GetValue(AutoWireViewModelProperty);
 
         public static void SetAutoWireViewModel(DependencyObject element, bool value) => element.SetValue(AutoWireViewModelProperty, value);
+
+        internal static void Register(string viewTypeName, Type viewModelType) => ViewModelTypes[viewTypeName] = viewModelType;
     }
 }

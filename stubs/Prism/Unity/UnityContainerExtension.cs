@@ -3,11 +3,12 @@
 using System;
 using System.Collections.Generic;
 using CommonServiceLocator;
+using Prism.Ioc;
 using Unity;
 
 namespace Prism.Unity
 {
-    public class UnityContainerExtension : ServiceLocatorImplBase
+    public class UnityContainerExtension : ServiceLocatorImplBase, IContainerRegistry, IContainerProvider
     {
         public UnityContainerExtension()
         {
@@ -15,6 +16,12 @@ namespace Prism.Unity
         }
 
         public IUnityContainer Instance { get; } = new UnityContainer();
+
+        public void Register(Type from, Type to) => Instance.RegisterType(from, to);
+
+        public void RegisterSingleton(Type from, Type to) => Instance.RegisterSingleton(from, to);
+
+        public void Register(string name, Func<object> factory) => Instance.RegisterFactory<object>(name, container => factory());
 
         protected override object DoGetInstance(Type serviceType, string key) => Instance.Resolve(serviceType, key);
 
