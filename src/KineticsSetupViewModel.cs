@@ -94,13 +94,15 @@ namespace Pegasus.Client.Modules.Kinetics
                     _selectedGuid = Guid.Empty;
                 }
 
-                // Edit, delete, import, export and run depend on the selection, so their enabled
-                // state is re-evaluated on every change, including to null.
+                // Edit, delete, import, export, run, sign and verify depend on the selection, so
+                // their enabled state is re-evaluated on every change, including to null.
                 EditMethodCommand?.RaiseCanExecuteChanged();
                 DeleteMethodCommand?.RaiseCanExecuteChanged();
                 ImportMethodCommand?.RaiseCanExecuteChanged();
                 ExportMethodCommand?.RaiseCanExecuteChanged();
                 RunMethodCommand?.RaiseCanExecuteChanged();
+                SignCommand?.RaiseCanExecuteChanged();
+                VerifyMethodCommand?.RaiseCanExecuteChanged();
             }
         }
 
