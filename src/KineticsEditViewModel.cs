@@ -573,8 +573,8 @@ namespace Pegasus.Client.Modules.Kinetics
             try
             {
                 // The backing fields are written directly and change notifications are raised
-                // together afterwards. Because of this, IsValid's setter never runs here and
-                // SaveAsCommand is never re-queried.
+                // together afterwards, so IsValid's setter never runs here and both save commands
+                // are re-queried at the end.
                 _isValid = true;
                 _methodValidTooltip = "";
 
@@ -601,6 +601,7 @@ namespace Pegasus.Client.Modules.Kinetics
                 RaisePropertyChanged(nameof(SettingsError));
 
                 SaveCommand.RaiseCanExecuteChanged();
+                SaveAsCommand.RaiseCanExecuteChanged();
             }
             catch (Exception ex)
             {

@@ -108,9 +108,8 @@ namespace Pegasus.Client.Modules.Kinetics
                 foreach (var selectedData in SelectedSpectralDataList.Where(x => x.IsSample).ToList())
                 {
                     List<object> resultValueList = selectedData.QuantResultValues;
-                    // Only index 0 is type-checked; index 1 is also read, so a list with one item
-                    // throws.
-                    if (resultValueList.Count > 0 && resultValueList[0] is double)
+                    // Only index 0 is type-checked; index 1 is also read, so a guide needs both.
+                    if (resultValueList.Count > 1 && resultValueList[0] is double)
                     {
                         double.TryParse(resultValueList[0].ToString(), out double concVal);
                         double.TryParse(resultValueList[1].ToString(), out double absVal);

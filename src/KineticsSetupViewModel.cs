@@ -464,12 +464,16 @@ namespace Pegasus.Client.Modules.Kinetics
                     }
                     else
                     {
-                        // If the remembered method no longer exists, SelectedMethod keeps its
-                        // previous object even though it is not in the new list.
+                        // If the remembered method no longer exists, the selection is cleared
+                        // as for an empty list.
                         var query = LoadedKineticsMethods.Where(m => m.Method.MethodGroupDataId == _selectedGuid);
                         if (query != null && query.Count() > 0)
                         {
                             SelectedMethod = query.First();
+                        }
+                        else
+                        {
+                            SelectedMethod = null;
                         }
                     }
                 });

@@ -18,11 +18,14 @@ namespace Kinetics.Tests
             {
                 ExistingMethodDic = new Dictionary<string, string> { { Guid.NewGuid().ToString("D"), "Taken" }, { own.ToString("D"), "Own" } }
             };
+            int saveAsRequeries = 0;
+            editor.SaveAsCommand.CanExecuteChanged += (_, _) => saveAsRequeries++;
 
             editor.MethodName = "";
             Assert.False(editor.IsValid);
             Assert.Contains(Strings.MethodNameEmptyWarning, editor.SettingsError);
             Assert.False(editor.SaveCommand.CanExecute());
+            Assert.Equal(1, saveAsRequeries);
 
             editor.MethodName = "Rate A";
             Assert.True(editor.IsValid);

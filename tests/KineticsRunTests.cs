@@ -66,6 +66,10 @@ namespace Kinetics.Tests
             var dialog = Assert.Single(_shell.Dialogs.Shown);
             dialog.Parameters.TryGetValue("message", out string message);
             Assert.Equal(string.Format(Strings.CleanAndSampleCustomMsgStr, Strings.strSample), message);
+
+            row.QuantResultValues = new List<object> { 0.5 };
+            _run.SelectedSpectralDataList = new List<KineticsSpectralData> { row };
+            Assert.Empty(_run.CurveModel.Annotations);
         }
 
         [Fact]
