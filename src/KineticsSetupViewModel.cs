@@ -357,10 +357,10 @@ namespace Pegasus.Client.Modules.Kinetics
         private void EditMethod()
         {
             var kineticsMethodEditingView = ServiceLocator.Current.GetInstance<KineticsEditView>();
-            var kintiticsMethodEditingViewModel = kineticsMethodEditingView?.DataContext as KineticsEditViewModel;
-            if (kintiticsMethodEditingViewModel == null) return;
+            var kineticsMethodEditingViewModel = kineticsMethodEditingView?.DataContext as KineticsEditViewModel;
+            if (kineticsMethodEditingViewModel == null) return;
 
-            kintiticsMethodEditingViewModel.EditingExistingMethod = true;
+            kineticsMethodEditingViewModel.EditingExistingMethod = true;
             Dictionary<string, string> existingMethodDic = new Dictionary<string, string>();
             // Only the first method with a given name is added, so later duplicates of a name are
             // left out of the dictionary passed to the editor.
@@ -371,7 +371,7 @@ namespace Pegasus.Client.Modules.Kinetics
                     existingMethodDic.Add(method.Method.MethodGroupDataId.ToString("D"), method.Method.MethodName);
                 }
             }
-            kintiticsMethodEditingViewModel.ExistingMethodDic = existingMethodDic;
+            kineticsMethodEditingViewModel.ExistingMethodDic = existingMethodDic;
 
             // If the region manager is null, region is null and region.Add below throws.
             var region = _regionManager?.Regions["ContentRegion"];
@@ -396,11 +396,11 @@ namespace Pegasus.Client.Modules.Kinetics
         private void CreateNewKineticsMethod()
         {
             var kineticsMethodEditingView = ServiceLocator.Current.GetInstance<KineticsEditView>();
-            var kintiticsMethodEditingViewModel = (KineticsEditViewModel)kineticsMethodEditingView.DataContext;
-            kintiticsMethodEditingViewModel.EditingExistingMethod = false;
+            var kineticsMethodEditingViewModel = (KineticsEditViewModel)kineticsMethodEditingView.DataContext;
+            kineticsMethodEditingViewModel.EditingExistingMethod = false;
             // ToDictionary throws on a repeated group id, unlike the name-deduplicated loop in
             // EditMethod.
-            kintiticsMethodEditingViewModel.ExistingMethodDic = LoadedKineticsMethods?.ToDictionary(i => i.Method.MethodGroupDataId.ToString("D"), i => i.Method.MethodName);
+            kineticsMethodEditingViewModel.ExistingMethodDic = LoadedKineticsMethods?.ToDictionary(i => i.Method.MethodGroupDataId.ToString("D"), i => i.Method.MethodName);
 
             var region = _regionManager?.Regions["ContentRegion"];
             //An existing "KineticsEditView" in the ContentRegion has to be removed before adding a new one.
@@ -460,7 +460,7 @@ namespace Pegasus.Client.Modules.Kinetics
                     if (_selectedGuid == Guid.Empty)
                     {
                         //null guid means this is the first query done after loading the view
-                        SelectedMethod = LoadedKineticsMethods.OrderBy< KineticsMethodData, string>(x => x.Method.MethodName).First();
+                        SelectedMethod = LoadedKineticsMethods.OrderBy(x => x.Method.MethodName).First();
                     }
                     else
                     {
