@@ -6,6 +6,7 @@ using OxyPlot;
 using Pegasus.Client.Core.CommonUI.PlotHelper;
 using Pegasus.Client.Core.Domain.DataExtraction;
 using Pegasus.Client.Core.Messaging;
+using Pegasus.Client.Core.Resources.Localization;
 using Pegasus.Client.Core.ViewObjects;
 using Pegasus.Client.Modules.AppBase;
 using Pegasus.Common.Contracts.DataEngine;
@@ -104,10 +105,9 @@ namespace Pegasus.Client.Modules.Kinetics
         /// <summary>
         /// Always returns a new empty list, whatever the inputs are.
         /// </summary>
-        private List<object> GetQuantValueList(Dictionary<string, object> quantResults, KineticsSpectralData customSpectralData)
+        private List<object> GetQuantValueList(Dictionary<string, object> quantResults, KineticsSpectralData spectralData)
         {
-            var resultValueList = new List<object>();
-            return resultValueList;
+            return new List<object>();
         }
 
         public override void CleanUp()
@@ -120,9 +120,9 @@ namespace Pegasus.Client.Modules.Kinetics
             base.OnNavigatedTo(navigationContext);
             // The shared header is set after base navigation so these kinetics values replace
             // anything the base class put there.
-            HeaderViewModel.ExperimentName = Pegasus.Client.Core.Resources.Localization.Strings.AppKinetics;
+            HeaderViewModel.ExperimentName = Strings.AppKinetics;
             HeaderViewModel.IsSetupVisible = false;
-            HeaderViewModel.SetupToolTip = Pegasus.Client.Core.Resources.Localization.Strings.HeaderProteinTypeToolTip;
+            HeaderViewModel.SetupToolTip = Strings.HeaderProteinTypeToolTip;
         }
 
 

@@ -6,7 +6,9 @@ using OxyPlot;
 using Pegasus.Client.Core.CommonUI.Dialogs;
 using Pegasus.Client.Core.CommonUI.PlotHelper;
 using Pegasus.Client.Core.Infrastructure;
+using Pegasus.Client.Core.Infrastructure.Services;
 using Pegasus.Client.Core.Messaging;
+using Pegasus.Client.Core.Resources.Localization;
 using Pegasus.Client.Core.ViewObjects;
 using Pegasus.Client.Modules.AppBase;
 using Pegasus.Common.Contracts.DataEngine;
@@ -42,7 +44,7 @@ namespace Pegasus.Client.Modules.Kinetics
             IMeasureEngineClient measureEngineClient,
             IRegionManager regionManager,
             IEventAggregator eventAggregator,
-            Client.Core.Infrastructure.Services.IInformationDialogService informationDialogService,
+            IInformationDialogService informationDialogService,
             IDialogService dialogService) : base(measureEngineClient, regionManager, eventAggregator, dialogService, dataEngineClient)
         {
             // The major type is fixed here; navigation with a loaded experiment overwrites it
@@ -153,15 +155,15 @@ namespace Pegasus.Client.Modules.Kinetics
 
         protected override void DisplayPopupAfterMeasure(MeasurementTO measurementTo, bool isAfterBlank)
         {
-            string msg = Pegasus.Client.Core.Resources.Localization.Strings.CleanAndSampleCustomMsgStr;
+            string msg = Strings.CleanAndSampleCustomMsgStr;
             if (GlobalSettings.UseCuvette)
             {
-                msg = Pegasus.Client.Core.Resources.Localization.Strings.CleanAndSampleCustomMsgStrForCuvette;
+                msg = Strings.CleanAndSampleCustomMsgStrForCuvette;
             }
 
             string sampleName = this.HeaderViewModel.NextSampleName;
-            sampleName = string.IsNullOrEmpty(sampleName) ? Pegasus.Client.Core.Resources.Localization.Strings.strSample : sampleName;
-            DialogService.ShowCleanAndSampleDialogAsync(Pegasus.Client.Core.Resources.Localization.Strings.PrepareInstrumentTitleStr, string.Format(msg, sampleName));
+            sampleName = string.IsNullOrEmpty(sampleName) ? Strings.strSample : sampleName;
+            DialogService.ShowCleanAndSampleDialogAsync(Strings.PrepareInstrumentTitleStr, string.Format(msg, sampleName));
         }
 
 
@@ -169,22 +171,22 @@ namespace Pegasus.Client.Modules.Kinetics
         /// Fills the dynamic columns from the method parameters of the first history sample;
         /// without that sample nothing changes.
         /// </summary>
-        public override void UpdateExperimentWithHistoryData(System.Collections.Generic.List<MeasurementTO> measurementTos)
+        public override void UpdateExperimentWithHistoryData(List<MeasurementTO> measurementTos)
         {
-            var customProcessor = AppProcessor as KineticsHistoryProcessor;
-            if (customProcessor == null)
+            var historyProcessor = AppProcessor as KineticsHistoryProcessor;
+            if (historyProcessor == null)
             {
                 Logger.LogError("Can not convert app processor to customs history processor.");
                 return;
             }
-            if (customProcessor.FirstSampleSpectralData == null)
+            if (historyProcessor.FirstSampleSpectralData == null)
             {
                 return;
             }
 
             var methodData = new KineticsMethodData
             {
-                Method = customProcessor.FirstSampleSpectralData.MethodParametersInfo
+                Method = historyProcessor.FirstSampleSpectralData.MethodParametersInfo
             };
 
             // The collection is bound to the view, so it has to be changed on the UI thread.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DataStorage.SharedObjects;
 using DataStorage.SharedObjects_S;
 using Pegasus.Client.Core.Resources.Localization;
 using Pegasus.Common.Constants;
@@ -7,15 +8,15 @@ namespace Pegasus.Client.Modules.Kinetics
 {
     public class MethodValidation
     {
-        public static string GetKineticsMethodMeasurementRangeString(DataStorage.SharedObjects.MeasurementRangeEnum measurementRange)
+        public static string GetKineticsMethodMeasurementRangeString(MeasurementRangeEnum measurementRange)
         {
             switch (measurementRange)
             {
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_UV:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_UV:
                     return Strings.strUvRange;
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_VISIBLE:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_VISIBLE:
                     return Strings.strVisibleRange;
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_UV_AND_VISIBLE:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_UV_AND_VISIBLE:
                     return Strings.strUvVisRange;
                 // Any range not listed, including custom, shows as a custom range.
                 default:
@@ -73,19 +74,19 @@ namespace Pegasus.Client.Modules.Kinetics
 
             switch (methodInfo.MeasurementRange)
             {
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_VISIBLE:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_VISIBLE:
                     startWaveRangeMin = WavelengthConstants.VisStartWavelength;
                     endWaveRangeMax = WavelengthConstants.VisEndWavelength;
                     break;
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_UV:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_UV:
                     startWaveRangeMin = WavelengthConstants.UvStartWavelength;
                     endWaveRangeMax = WavelengthConstants.UvEndWavelength;
                     break;
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_UV_AND_VISIBLE:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_UV_AND_VISIBLE:
                     startWaveRangeMin = WavelengthConstants.UvvisStartWavelength;
                     endWaveRangeMax = WavelengthConstants.UvvisEndWavlength;
                     break;
-                case DataStorage.SharedObjects.MeasurementRangeEnum.MEASUREMENT_RANGE_CUSTOM:
+                case MeasurementRangeEnum.MEASUREMENT_RANGE_CUSTOM:
                     startWaveRangeMin = WavelengthConstants.CustomStartWavelength;
                     endWaveRangeMax = WavelengthConstants.CustomEndWavelength;
                     break;
