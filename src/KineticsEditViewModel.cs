@@ -134,7 +134,7 @@ namespace Pegasus.Client.Modules.Kinetics
             set => SetProperty(ref _isEnableMeasurementRange, value);
         }
 
-        private double _measurementStartWavelength = 190.0;
+        private double _measurementStartWavelength = WavelengthConstants.UvStartWavelength;
 
         public double MeasurementStartWavelength
         {
@@ -149,7 +149,7 @@ namespace Pegasus.Client.Modules.Kinetics
             }
         }
 
-        private double _measurementEndWavelength = 350.0;
+        private double _measurementEndWavelength = WavelengthConstants.UvEndWavelength;
         /// <summary>
         /// end wavelength of measurement
         /// </summary>
@@ -332,18 +332,18 @@ namespace Pegasus.Client.Modules.Kinetics
             // The dialog receives only the existing names, which it uses to refuse duplicates.
             savemethodParam.Add("MethodList", new List<string>(ExistingMethodDic.Values));
             savemethodParam.Add("OriginalMethodName", MethodName);
-            IDialogResult m_rel = null;
-            // The code reads m_rel straight after the call and treats a null as a cancel, so it
-            // relies on the callback having run by then.
-            _dialogService.ShowMethodSaveAsDialog(savemethodParam, rel => m_rel = rel);
+            IDialogResult dialogResult = null;
+            // The code reads dialogResult straight after the call and treats a null as a cancel, so
+            // it relies on the callback having run by then.
+            _dialogService.ShowMethodSaveAsDialog(savemethodParam, rel => dialogResult = rel);
 
-            if (m_rel?.Result != ButtonResult.OK)
+            if (dialogResult?.Result != ButtonResult.OK)
             {
                 return;
             }
 
             string newMethodName = string.Empty;
-            m_rel?.Parameters.TryGetValue<string>("MethodName", out newMethodName);
+            dialogResult?.Parameters.TryGetValue<string>("MethodName", out newMethodName);
             this.MethodName = newMethodName;
             // Giving the copy a new group id makes the save create a separate method and leave the
             // original unchanged.
